@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    using GoogleMobileAds.Common;
+
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}
