@@ -14,7 +14,7 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    const string Commands = "play, mute, start, next, prev, diagonal, stats, pegs, exit, undo, abandon, normal, easy, peg N (1 to 6), close, drag X1 Y1 X2 Y2, esc, wait S";
+    static readonly string[] Buttons = "play mute start next prev diagonal stats pegs exit undo abandon normal easy close".Split(' ');
     static readonly List<(string command, GameObject target, Action tap)> taps = new List<(string, GameObject, Action)>();
     static AudioMixer mixer;
     static Transform pegHolder;
@@ -45,18 +45,19 @@ public static class Player
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int[] cells = words.Skip(1).Select(w => int.TryParse(w, out int n) && n >= 0 && n < 9 ? n : -1).ToArray();
+        bool boardLive = pegHolder != null && pegHolder.gameObject.activeInHierarchy;
+        Action tap = taps.FirstOrDefault(t => t.command == line && t.target.activeInHierarchy).tap;
         float seconds = 0.1f;
-        var tap = taps.FirstOrDefault(t => t.command == line && t.target.activeInHierarchy);
-        if (tap.tap != null)
-            tap.tap();
-        else if (taps.Any(t => t.command == line) || words.FirstOrDefault() == "drag" && !(pegHolder?.gameObject.activeInHierarchy ?? false))
-            Console.WriteLine(line + ": not on screen");
-        else if (words.Length == 5 && words[0] == "drag" && !cells.Contains(-1))
-            Drag(PegBoard.instance.pegs[cells[0], cells[1]], PegBoard.instance.pegs[cells[2], cells[3]]);
+        if (tap != null)
+            tap();
         else if (line == "esc")
             Input.ReleaseKey(KeyCode.Escape);
+        else if (words.Length == 5 && words[0] == "drag" && !cells.Contains(-1) && boardLive)
+            Drag(PegBoard.instance.pegs[cells[0], cells[1]], PegBoard.instance.pegs[cells[2], cells[3]]);
+        else if (Buttons.Contains(line) || taps.Any(t => t.command == line) || words.Length == 5 && words[0] == "drag" && !cells.Contains(-1))
+            Console.WriteLine(line + ": not on screen");
         else if (!(words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
-            Console.WriteLine("Commands: " + Commands);
+            Console.WriteLine("Commands: " + string.Join(", ", Buttons) + ", peg N (1 to 6), drag X1 Y1 X2 Y2, esc, wait S");
         PlayerLoop.Run(seconds);
     }
 
