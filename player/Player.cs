@@ -41,18 +41,19 @@ public static class Player
         PlayerLoop.Run(0.1f);
     }
 
+    static bool BoardLive => pegHolder != null && pegHolder.gameObject.activeInHierarchy;
+
     public static void Do(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int[] cells = words.Skip(1).Select(w => int.TryParse(w, out int n) && n >= 0 && n < 9 ? n : -1).ToArray();
-        bool boardLive = pegHolder != null && pegHolder.gameObject.activeInHierarchy;
         Action tap = taps.FirstOrDefault(t => t.command == line && t.target.activeInHierarchy).tap;
         float seconds = 0.1f;
         if (tap != null)
             tap();
         else if (line == "esc")
             Input.ReleaseKey(KeyCode.Escape);
-        else if (words.Length == 5 && words[0] == "drag" && !cells.Contains(-1) && boardLive)
+        else if (words.Length == 5 && words[0] == "drag" && !cells.Contains(-1) && BoardLive)
             Drag(PegBoard.instance.pegs[cells[0], cells[1]], PegBoard.instance.pegs[cells[2], cells[3]]);
         else if (Buttons.Contains(line) || taps.Any(t => t.command == line) || words.Length == 5 && words[0] == "drag" && !cells.Contains(-1))
             Console.WriteLine(line + ": not on screen");
@@ -78,7 +79,7 @@ public static class Player
             .Concat(UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => t.name + ": " + (t.isOn ? "on" : "off"))).ToList();
         if (UnityEngine.Object.FindObjectsOfType<MuteToggle>().Any() && mixer.GetFloat("masterVolume", out float volume))
             lines.Add("Master volume: " + volume);
-        if (pegHolder != null && pegHolder.gameObject.activeInHierarchy && PegBoard.instance.pegs != null)
+        if (BoardLive && PegBoard.instance.pegs != null)
             lines.Add(Board());
         return string.Join("\n", lines);
     }
@@ -114,9 +115,10 @@ public static class Player
         Transform prefabs = Make("Prefabs", canvas, false).transform;
         GameObject pegPrefab = Add<Image>("Peg", prefabs).gameObject;
         pegPrefab.AddComponent<Peg>();
-        pegHolder = Add<GridLayoutGroup>("Peg Holder", canvas).transform;
-        pegHolder.GetComponent<GridLayoutGroup>().cellSize = new Vector2(100, 100);
-        pegHolder.GetComponent<GridLayoutGroup>().constraintCount = 9;
+        GridLayoutGroup grid = Add<GridLayoutGroup>("Peg Holder", canvas);
+        grid.cellSize = new Vector2(100, 100);
+        grid.constraintCount = 9;
+        pegHolder = grid.transform;
         Peg tweenPeg = Add<Image>("Tween Peg", canvas).gameObject.AddComponent<Peg>();
         LegalMoveMarkers markers = Markers("Legal Move Markers", canvas);
         boardMarkers = markers.markers;
