@@ -47,15 +47,16 @@ public static class Player
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int[] cells = words.Skip(1).Select(w => int.TryParse(w, out int n) && n >= 0 && n < 9 ? n : -1).ToArray();
+        bool drag = words.Length == 5 && words[0] == "drag" && !cells.Contains(-1);
         Action tap = taps.FirstOrDefault(t => t.command == line && t.target.activeInHierarchy).tap;
         float seconds = 0.1f;
         if (tap != null)
             tap();
         else if (line == "esc")
             Input.ReleaseKey(KeyCode.Escape);
-        else if (words.Length == 5 && words[0] == "drag" && !cells.Contains(-1) && BoardLive)
+        else if (drag && BoardLive)
             Drag(PegBoard.instance.pegs[cells[0], cells[1]], PegBoard.instance.pegs[cells[2], cells[3]]);
-        else if (Buttons.Contains(line) || taps.Any(t => t.command == line) || words.Length == 5 && words[0] == "drag" && !cells.Contains(-1))
+        else if (Buttons.Contains(line) || taps.Any(t => t.command == line) || drag)
             Console.WriteLine(line + ": not on screen");
         else if (!(words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)))
             Console.WriteLine("Commands: " + string.Join(", ", Buttons) + ", peg N (1 to 6), drag X1 Y1 X2 Y2, esc, wait S");
