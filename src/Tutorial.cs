@@ -1,5 +1,5 @@
 /*
- * Plays a looping scripted tutorial in which the Start coroutine resets every prop and then steps
+ * Plays a looping scripted tutorial in which the Loop coroutine resets every prop and then steps
  * through captions on fixed waits. It shows the selected peg, the green move markers, a tweened
  * slide into the empty hole and the jumped peg's removal. One pass lasts 26 delay units, which is
  * 26 seconds at the default delay.
@@ -37,7 +37,12 @@ public class Tutorial : MonoBehaviour
 	float delay = 1;
 
 
-	IEnumerator Start()
+	void OnEnable()
+	{
+		StartCoroutine(Loop());
+	}
+
+	IEnumerator Loop()
 	{
 		while (true) {
 			// Setup

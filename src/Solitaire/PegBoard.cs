@@ -70,6 +70,7 @@ namespace Solitaire
         private int gameCount = 0;
 
         private Stack undo;
+        private bool startedCounted;
 
         [SerializeField]
         private Sprite _pegSprite;
@@ -216,13 +217,7 @@ namespace Solitaire
                 removePeg.pegState = PegState.empty;
                 upPeg.pegState = PegState.occupied;
 
-                if (!CheckBoardHasMoves())
-                {
-                    DisablePegs();
-                    StartCoroutine(GameOver());
-                }
-
-                if (undo.Count == 1)
+                if (!startedCounted)
                 {
                     StatEntryData startedData = StatEntryData.Load(Layouts.pegLayouts[currentLayoutIndex].name);
                     if (startedData == null)
@@ -232,6 +227,13 @@ namespace Solitaire
                     }
                     startedData.started++;
                     startedData.Save();
+                    startedCounted = true;
+                }
+
+                if (!CheckBoardHasMoves())
+                {
+                    DisablePegs();
+                    StartCoroutine(GameOver());
                 }
             }));
         }
@@ -324,6 +326,7 @@ namespace Solitaire
         {
 
             undo.Clear();
+            startedCounted = false;
             EnablePegs();
             DisplayLayout(currentLayoutIndex);
 
