@@ -41,7 +41,7 @@ namespace UnityEngine
             }
         }
 
-        internal object Send(string message)
+        internal void Send(string message)
         {
             Type type = GetType();
             if (!methods.TryGetValue((type, message), out MethodInfo method))
@@ -50,7 +50,7 @@ namespace UnityEngine
                     method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 methods[(type, message)] = method;
             }
-            return method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
     }
 
@@ -130,8 +130,7 @@ namespace UnityEngine
                 if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.started = true;
-                    if (behaviour.Send("Start") is IEnumerator routine)
-                        ((MonoBehaviour)behaviour).StartCoroutine(routine);
+                    behaviour.Send("Start");
                 }
             foreach (Behaviour behaviour in Behaviour.all.ToArray())
                 if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
