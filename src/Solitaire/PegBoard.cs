@@ -262,7 +262,7 @@ namespace Solitaire
             {
                 for (int j = 0; j < width; j++)
                 {
-                    GameObject gameObj = Instantiate(pegPrefab) as GameObject;
+                    GameObject gameObj = Instantiate(pegPrefab);
 
                     Peg newPeg = gameObj.GetComponent<Peg>();
                     newPeg.x = j;
@@ -297,13 +297,13 @@ namespace Solitaire
 
         public void NextLayout()
         {
-            currentLayoutIndex = (int)Mathf.Repeat((float)currentLayoutIndex + 1, Layouts.pegLayouts.Count);
+            currentLayoutIndex = (int)Mathf.Repeat(currentLayoutIndex + 1, Layouts.pegLayouts.Count);
             DisplayLayout(currentLayoutIndex);
         }
 
         public void PrevLayout()
         {
-            currentLayoutIndex = (int)Mathf.Repeat((float)currentLayoutIndex - 1, Layouts.pegLayouts.Count);
+            currentLayoutIndex = (int)Mathf.Repeat(currentLayoutIndex - 1, Layouts.pegLayouts.Count);
             DisplayLayout(currentLayoutIndex);
         }
 
@@ -335,7 +335,7 @@ namespace Solitaire
             if (++gameCount % 2 == 0)
             {
                 backGround.sprite = backGrounds[currentBackground];
-                currentBackground = (int)Mathf.Repeat((float)currentBackground + 1, backGrounds.Length);
+                currentBackground = (int)Mathf.Repeat(currentBackground + 1, backGrounds.Length);
             }
         }
 
