@@ -456,14 +456,14 @@ namespace Solitaire
 
         bool isEmpty(int x, int y)
         {
-            if (x < 0 || x > 8 || y < 0 || y > 8)
+            if (x < 0 || x >= width || y < 0 || y >= height)
                 return false;
             return pegs[x, y].pegState == PegState.empty;
         }
 
         bool isOccupied(int x, int y)
         {
-            if (x < 0 || x > 8 || y < 0 || y > 8)
+            if (x < 0 || x >= width || y < 0 || y >= height)
                 return false;
             return pegs[x, y].pegState == PegState.occupied;
         }
@@ -575,10 +575,10 @@ namespace Solitaire
 
         PegState[,] CopyBoard()
         {
-            PegState[,] copiedBoard = new PegState[9, 9];
-            for (int i = 0; i < 9; i++)
+            PegState[,] copiedBoard = new PegState[width, height];
+            for (int i = 0; i < width; i++)
             {
-                for (int j = 0; j < 9; j++)
+                for (int j = 0; j < height; j++)
                 {
                     copiedBoard[i, j] = pegs[i, j].pegState;
                 }
@@ -591,9 +591,9 @@ namespace Solitaire
             if (undo.Count < 1)
                 return;
             PegState[,] savedBoard = (PegState[,])undo.Pop();
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < width; i++)
             {
-                for (int j = 0; j < 9; j++)
+                for (int j = 0; j < height; j++)
                 {
                     pegs[i, j].pegState = savedBoard[i, j];
                 }
