@@ -106,10 +106,10 @@ namespace Solitaire
             //Shuffle
             for (int i = 0; i < 20; i++)
             {
-                int temp = Random.Range(0, backGrounds.Length - 1);
-                Sprite sprite = backGrounds[temp];
-                backGrounds[temp] = backGrounds[temp + 1];
-                backGrounds[temp + 1] = sprite;
+                int index = Random.Range(0, backGrounds.Length - 1);
+                Sprite sprite = backGrounds[index];
+                backGrounds[index] = backGrounds[index + 1];
+                backGrounds[index + 1] = sprite;
             }
 
             backGround.sprite = backGrounds[currentBackground++];
@@ -127,9 +127,9 @@ namespace Solitaire
         private void Start()
         {
             CreateBoard();
-            PegColour test = pegChooserWindow.GetComponent<PegChooserWindow>().LoadPegColour();
-            SetPegColour(test.sprite);
-            particle.startColor = test.colour;
+            PegColour pegColour = pegChooserWindow.GetComponent<PegChooserWindow>().LoadPegColour();
+            SetPegColour(pegColour.sprite);
+            particle.startColor = pegColour.colour;
             DisplayLayout(currentLayoutIndex);
 
             AdManager.RequestBanner();
