@@ -30,9 +30,8 @@ namespace Solitaire {
 					statEntry.transform.SetParent(normalStatEntryGrid, false);
 				else
 					statEntry.transform.SetParent(easyStatEntryGrid, false);
-					
-					// Runs for every entry, because the unbraced else covers only the line above.
-					statEntries.Add(statEntry);
+				
+				statEntries.Add(statEntry);
 			}
 		}
 		
@@ -44,7 +43,7 @@ namespace Solitaire {
 			foreach (var statEntry in statEntries) {
 				statEntry.Load(statEntry.layoutName);
 			}
-			}
+		}
 
 		void Update() {
 			if (Input.GetKeyUp(KeyCode.Escape)) {
